@@ -11,8 +11,7 @@ public class guiText : MonoBehaviour {
 	public GameObject records;
 
 	void Start () {
-		// Reads the key by level alone, which is not the level+mode key the results screen writes.
-		tempsSave = PlayerPrefs.GetFloat (match.niveau);
+		tempsSave = PlayerPrefs.GetFloat (match.niveau + match._modeJeu);
 		tempsSaveI = Mathf.FloorToInt (tempsSave);
 		tempsSaveS = tempsSaveI.ToString ();
 		guiText.material.color = new Color32(61,10,16,255);

@@ -255,7 +255,7 @@ class match : MonoBehaviour {
 		// back.
 		foreach (Texture nomTex in texture) {
 			if (nomTex.name == nomGo) {
-				GameObject nomGoo = GameObject.Find (nomGo);
+				GameObject nomGoo = GameObject.FindGameObjectWithTag ("ON");
 				nomGoo.renderer.material.mainTexture = nomTex;
 				nomTexOn = nomTex;
 			}
@@ -266,7 +266,7 @@ class match : MonoBehaviour {
 		if (go.name == nomGo) {
 				foreach (Texture nomTex in texture) {
 				if(nomTex.name == nomGo){
-						GameObject nomGoo = GameObject.Find (nomGo);
+						GameObject nomGoo = GameObject.FindGameObjectWithTag ("ON2");
 						nomGoo.renderer.material.mainTexture = nomTex;
 				}
 					}

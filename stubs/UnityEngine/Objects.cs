@@ -17,7 +17,7 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		// The objects of the loaded scene, inactive ones included.
 		public static readonly List<GameObject> scene = new List<GameObject> ();
-		public readonly List<Component> components = new List<Component> ();
+		internal readonly List<Component> components = new List<Component> ();
 		public string tag = "Untagged";
 		public bool active = true;
 		internal bool destroyed;

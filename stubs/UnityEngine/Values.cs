@@ -54,7 +54,7 @@ namespace UnityEngine {
 
 	public enum Space { World, Self }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 
 	public enum SystemLanguage { English, French }
 

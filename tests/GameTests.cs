@@ -57,7 +57,7 @@ public class GameTests {
 	}
 
 	static GameObject[] Mismatch () {
-		GameObject[] two = Cards ().Where (c => c.tag == "Untagged").GroupBy (c => c.name).Take (2).Select (p => p.First ()).ToArray ();
+		GameObject[] two = Cards ().Where (c => c.tag == "Untagged").GroupBy (c => c.name).Take (2).Select (p => p.Last ()).ToArray ();
 		Tap (two [0]);
 		Tap (two [1]);
 		return two;

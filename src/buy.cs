@@ -22,14 +22,10 @@ public class buy : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Input.GetTouch(0) is read before any touch count check, so this runs only while a finger is
-	/// down.
-	/// </summary>
 	void Update () {
 		RaycastHit hit;
-		Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-		if (Input.GetTouch(0).phase == TouchPhase.Began) {
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
+			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			if (Physics.Raycast (ray, out hit, 100.0F)) {
 				if (hit.transform.tag != "INTERFACE") {
 					if (hit.transform.name == "btnBuy") {

@@ -82,8 +82,8 @@ public class gagneperdu : MonoBehaviour {
 
 	void Update(){
 		RaycastHit hit;
-		Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-		if (Input.GetTouch(0).phase == TouchPhase.Began) {
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
+			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			if (Physics.Raycast (ray, out hit, 100.0F)) {
 				if (hit.transform.tag != "INTERFACE") {
 					if (hit.transform.name == "langue") {

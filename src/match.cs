@@ -182,8 +182,8 @@ class match : MonoBehaviour {
 		}
 		ShowAllMtl ();
        	RaycastHit hit;
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
 		Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-		if (Input.GetTouch(0).phase == TouchPhase.Began) {
 		if (Physics.Raycast (ray, out hit, 100.0F)) { // on lance un rayon en reel a chaque clic/appui
 			if (hit.transform.tag != "INTERFACE") {
 					if (hit.transform.tag == "MENU") {

@@ -89,7 +89,7 @@ public class menu : MonoBehaviour {
 			print(second);
 			goSaveName = null;
 		}
-		if (Input.GetTouch(0).phase == TouchPhase.Began) {
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
 			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			if (Physics.Raycast (ray, out hit, 100.0F)) { // on lance un rayon en reel a chaque clic/appui

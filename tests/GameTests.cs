@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,12 @@ public class GameTests {
 
 	static void Tap (string name) {
 		Tap (Get (name));
+	}
+
+	// The script's Update in a frame with no finger on the screen runs through without an error.
+	static void UpdateWithoutTouch (string name) {
+		MonoBehaviour script = Get (name).GetComponent<MonoBehaviour> ();
+		Assert.Null (Record.Exception (() => script.GetType ().GetMethod ("Update", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (script, null)));
 	}
 
 	static GameObject[] Cards () {
@@ -66,6 +73,7 @@ public class GameTests {
 	[Fact]
 	public void MenuPicksALevelAndAModeThenTheBarStartsTheGame () {
 		Host.Start (480, 800, SystemLanguage.English);
+		UpdateWithoutTouch ("menu");
 		Tap ("facile");
 		Assert.Contains ("aTexture", GUI.labels);
 		Assert.Equal (new[] { 3, 2, 10 }, new[] { match.trouveWin, match.erreursMaxStatic, (int)match.tempsMaxStatic });
@@ -141,6 +149,7 @@ public class GameTests {
 	[Fact]
 	public void RoundDealsShowsHidesThenPairsWin () {
 		Play ("facile", "erreurs");
+		UpdateWithoutTouch ("match");
 		Host.Wait (0.3f);
 		Assert.Equal (new[] { "grr", "grr", "oh", "oh", "uh", "uh" }, Cards ().Select (c => c.name).OrderBy (n => n));
 		Assert.All (Cards (), c => Assert.Equal (c.name, Texture (c)));
@@ -221,6 +230,7 @@ public class GameTests {
 	public void ResultsShowTheWinAndARecordThenTheBuyScreen () {
 		PlayerPrefs.DeleteAll ();
 		Win ("facile", "normal", 1f);
+		UpdateWithoutTouch ("gagneperdu");
 		Assert.Equal ("gagne", Texture (Get ("plan")));
 		Assert.Equal ("New Record !", Text ("textTemps"));
 		Assert.Equal ("Best time : " + match._temps.ToString ("#.##"), Text ("textMeilleurTemps"));
@@ -254,6 +264,7 @@ public class GameTests {
 		System.Console.SetOut (output);
 		Host.Start (480, 800, SystemLanguage.English);
 		Application.Load (4);
+		UpdateWithoutTouch ("buy");
 		Tap ("btnBuy");
 		Assert.Contains ("market://details?id=com.example.memorygame", output.ToString ());
 		Assert.Equal (0, Application.loadedLevel);

@@ -45,7 +45,7 @@ public class Sprites : MonoBehaviour {
 		else
 		{
 			spriteLargeur = 1f / nbrSpritesParLigne;
-			spriteHauteur = 0;
+			spriteHauteur = 1;
 			positionSpriteY = 0;
 
 		}
@@ -120,7 +120,7 @@ public class Sprites : MonoBehaviour {
 
 			if(focusSprite > stopNumberSprite)
 			{
-			positionSpriteX = startNumberSprite;
+			positionSpriteX = startSpriteX;
 			positionSpriteY = startSpriteY;
 
 				if (positionSpriteX == 0)

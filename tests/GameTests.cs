@@ -285,6 +285,17 @@ public class GameTests {
 		}
 		Assert.Equal ("(0, 0.5) (0.5, 0.5) (0, 0) (0.5, 0) (0, 0.5) ", frames);
 		Assert.Equal ("(0.5, 0.5)", logo.mainTextureScale.ToString ());
+		// A sheet of one row, started at its second frame: the frame keeps the row's height, and the
+		// loop comes back to that frame.
+		Sprites sheet = new GameObject ("sheet").AddComponent<Sprites> ();
+		sheet.tempsSprites = 0.5f;
+		sheet.nbrSpritesParLigne = 2f;
+		sheet.nbrColonnesSprite = 1f;
+		sheet.startNumberSprite = 1f;
+		sheet.stopNumberSprite = 2f;
+		sheet.playOnStart = true;
+		Host.Wait (1.2f);
+		Assert.Equal ("(0.5, 0) (0.5, 1)", sheet.renderer.material.mainTextureOffset + " " + sheet.renderer.material.mainTextureScale);
 	}
 
 	[Fact]

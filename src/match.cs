@@ -117,29 +117,26 @@ class match : MonoBehaviour {
 		foreach (GameObject go in Go) {
 			if(_niveau == "facile"){
 				tempsMontre = 4;
-				int nomGoBase3Count = nomGoBase3.Count;
 				if(nomGoBase3.Count > 0){
 					// Picking a random index and removing it deals the names without repeats, so
 					// the shuffle is uniform.
-					randomR = Random.Range(0,nomGoBase3Count);
+					randomR = Random.Range(0,nomGoBase3.Count);
 					go.transform.name = nomGoBase3 [randomR];
 					nomGoBase3.RemoveAt(randomR);
 				}
 			}
 			if(_niveau =="normale"){
 				tempsMontre = 6;
-				int nomGoBase2Count = nomGoBase2.Count;
 				if(nomGoBase2.Count > 0){
-					randomR = Random.Range(0,nomGoBase2Count);
+					randomR = Random.Range(0,nomGoBase2.Count);
 					go.transform.name = nomGoBase2 [randomR];
 				nomGoBase2.RemoveAt(randomR);
 				}
 			}
 			if(_niveau == "difficile"){
-				int nomGoBaseCount = nomGoBase.Count;
 				tempsMontre = 10;
 				if(nomGoBase.Count > 0){
-				randomR = Random.Range(0,nomGoBaseCount);
+				randomR = Random.Range(0,nomGoBase.Count);
 				go.transform.name = nomGoBase [randomR];
 				nomGoBase.RemoveAt(randomR);
 				}

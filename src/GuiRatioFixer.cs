@@ -7,7 +7,7 @@ public class GuiRatioFixer : MonoBehaviour {
 	void Start() {
 		// Scales x by native/current aspect so a wider screen narrows the object, e.g. on 16:9
 		// (1.78) x shrinks to about 0.94 of its size.
-		float currentRatio = (float)Screen.width / (float)Screen.height;
+		float currentRatio = (float)Screen.width / Screen.height;
 		Vector3 newScale = transform.localScale;
 		newScale.x *= m_NativeRatio / currentRatio;
 		transform.localScale = newScale;
